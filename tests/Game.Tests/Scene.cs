@@ -13,7 +13,7 @@ public abstract class Scene : IDisposable
     {
         Application.platform = RuntimePlatform.WindowsEditor;
         Application.identifier = "com.example.game";
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid());
+        Application.persistentDataPath = Directory.CreateTempSubdirectory("game-tests-").FullName;
     }
 
     public void Dispose()
