@@ -219,10 +219,10 @@ public class UpdateUI : MonoBehaviour
 		int overallAccracy =(int)PlayerPrefs.GetFloat (StaticKey.ShotAccuracy, 0f);
 		scoreOverallAccuracyText.text =  overallAccracy.ToString();
 		scoreLongestShotDistanceText.text = "" + PlayerPrefs.GetFloat(StaticKey.LongestShot, 0f);
-		// Only hours, minutes and seconds are shown, so play time of a day or more drops the days:
-		// 90000 seconds shows as 01:00:00.
+		// Hours are counted in total, so play time of a day or more keeps its days as hours:
+		// 90000 seconds shows as 25:00:00.
 		TimeSpan t = TimeSpan.FromSeconds(PlayerPrefs.GetInt(StaticKey.GamePlayTime, 0));
-		scoreTotalTimePlayedText.text = string.Format("{0:D2}:{1:D2}:{2:D2}",t.Hours,t.Minutes,t.Seconds);
+		scoreTotalTimePlayedText.text = string.Format("{0:D2}:{1:D2}:{2:D2}",(int)t.TotalHours,t.Minutes,t.Seconds);
 		scoreTotalMedalsText.text = PlayerPrefs.GetInt(StaticKey.TotalMedals,0).ToString();
     }
 

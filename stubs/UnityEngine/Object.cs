@@ -155,8 +155,11 @@ namespace UnityEngine
 
 		public void SetParent (Transform newParent) { SetParent (newParent, true); }
 
+		/// <summary>The same parent again keeps the child's place among its siblings.</summary>
 		public void SetParent (Transform newParent, bool worldPositionStays)
 		{
+			if (newParent == parent)
+				return;
 			if (parent != null)
 				parent.children.Remove (this);
 			parent = newParent;
