@@ -75,7 +75,7 @@ namespace UnityEngine.UI
 
 	public class CanvasScaler : MonoBehaviour
 	{
-		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize }
+		public enum ScaleMode { ScaleWithScreenSize }
 
 		public ScaleMode uiScaleMode;
 		public Vector2 referenceResolution;

@@ -44,9 +44,9 @@ namespace UnityEngine
 		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 	}
 
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+	public enum RenderMode { ScreenSpaceOverlay }
 
-	public enum TextAnchor { UpperLeft, MiddleCenter }
+	public enum TextAnchor { MiddleCenter }
 
 	public enum RuntimePlatform { WindowsEditor, OSXEditor, Android, IPhonePlayer }
 
