@@ -62,6 +62,7 @@ public class CheckForUpdate : MonoBehaviour
 		} else {
 			Debug.LogWarning ("Could not download config file " + www.error);
 		}
+		www.Dispose ();
 	}
 
 	/// <summary>
@@ -137,6 +138,7 @@ public class CheckForUpdate : MonoBehaviour
 		{
 			Debug.Log("Error: " + www.error);
 		}
+		www.Dispose();
 	}
 
 	/// <summary>

@@ -380,6 +380,7 @@ public class UpdateUI : MonoBehaviour
             else
             {
                 levelCopy.gameObject.transform.Find(i.ToString()).gameObject.transform.Find("LockIcon").gameObject.SetActive(true);
+                levelCopy.gameObject.transform.Find(i.ToString()).gameObject.transform.Find("Selected").gameObject.SetActive(false);
                 levelCopy.gameObject.transform.Find(i.ToString()).gameObject.transform.Find("LevelImage").gameObject.SetActive(false);
 
 

@@ -145,7 +145,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A real HTTP GET, started at once; a coroutine yielding it waits until it is done.</summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds (10) };
 		readonly Task request;
@@ -157,6 +157,8 @@ namespace UnityEngine
 		public string error { get; private set; }
 		public byte[] bytes { get; private set; }
 		public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString (bytes); } }
+		/// <summary>Releases the downloaded bytes.</summary>
+		public void Dispose () { bytes = null; }
 
 		async Task Get (string url)
 		{
