@@ -51,7 +51,6 @@ public class CheckForUpdate : MonoBehaviour
 
 		if (string.IsNullOrEmpty (www.error)) {
 			try {
-				string jsonString = www.text.Trim ();
 				allGamesInfo = JsonUtility.FromJson<AllGamesInfo>(www.text);
 				Debug.Log (allGamesInfo);
 
