@@ -7,13 +7,13 @@ public class AutoRunScript  {
 	static void OnRuntimeMethodLoad () {
 		
 		// Runs once after the first scene loads, so no scene needs to contain these objects.
-		GameObject gameObject1 = new GameObject ();
-		gameObject1.name = "CheckForUpdate";
-		gameObject1.AddComponent<CheckForUpdate> ();
+		GameObject checkForUpdateObject = new GameObject ();
+		checkForUpdateObject.name = "CheckForUpdate";
+		checkForUpdateObject.AddComponent<CheckForUpdate> ();
 
-		GameObject gameObject2 = new GameObject ();
-		gameObject2.name = "CrossPromotion";
-		gameObject2.AddComponent<CrossPromotion> ();
+		GameObject crossPromotionObject = new GameObject ();
+		crossPromotionObject.name = "CrossPromotion";
+		crossPromotionObject.AddComponent<CrossPromotion> ();
 	}
 
 }

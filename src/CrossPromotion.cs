@@ -58,10 +58,10 @@ public class CrossPromotion : MonoBehaviour {
 		FG_BG.GetComponent<RectTransform> ().localPosition = new Vector3 (0, 0, 0);
 		FG_BG.GetComponent<RectTransform>().sizeDelta = new Vector2(1280, 800);
 		FG_BG.GetComponent<Image>().color = Color.black;
-		Color starColor = FG_BG.GetComponent<Image>().color;
+		Color bgColor = FG_BG.GetComponent<Image>().color;
 		// Black at 60% opacity dims the game behind the banner.
-		starColor.a = 0.6f;
-		FG_BG.GetComponent<Image>().color = starColor;
+		bgColor.a = 0.6f;
+		FG_BG.GetComponent<Image>().color = bgColor;
 
 		//"FG" object
 		featureGraphic = new GameObject();

@@ -216,8 +216,8 @@ public class UpdateUI : MonoBehaviour
 		scoreTotalKillsText.text = PlayerPrefs.GetInt(StaticKey.TotalEnemyKillShot, 0).ToString();
 		scoreTotalHeadShotsText.text = PlayerPrefs.GetInt(StaticKey.TotalEnemyKillHeadShot, 0).ToString();
 		// Accuracy is truncated, not rounded, so 87.9 shows as 87.
-		int overallAccracy =(int)PlayerPrefs.GetFloat (StaticKey.ShotAccuracy, 0f);
-		scoreOverallAccuracyText.text =  overallAccracy.ToString();
+		int overallAccuracy =(int)PlayerPrefs.GetFloat (StaticKey.ShotAccuracy, 0f);
+		scoreOverallAccuracyText.text =  overallAccuracy.ToString();
 		scoreLongestShotDistanceText.text = "" + PlayerPrefs.GetFloat(StaticKey.LongestShot, 0f);
 		// Hours are counted in total, so play time of a day or more keeps its days as hours:
 		// 90000 seconds shows as 25:00:00.
@@ -413,57 +413,57 @@ public class UpdateUI : MonoBehaviour
     {
 
         // Full alpha marks the selected option, and alpha 100 of 255 dims the other one.
-        Color32 c = new Color32(255, 255, 255, 255);
-        Color32 c2 = new Color32(255, 255, 255, 100);
+        Color32 selectedColor = new Color32(255, 255, 255, 255);
+        Color32 dimmedColor = new Color32(255, 255, 255, 100);
 
         // Each setting defaults to 1 (on/high) when nothing is saved; any nonzero value counts as
         // on.
         if (Convert.ToBoolean(PlayerPrefs.GetInt(StaticKey.SoundOnOff, 1)))
         {
-            soundOn.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c;
-            soundOff.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c2;       
+            soundOn.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = selectedColor;
+            soundOff.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = dimmedColor;       
         }
         else
         {
-            soundOn.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c2;
-            soundOff.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c;       
+            soundOn.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = dimmedColor;
+            soundOff.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = selectedColor;       
         }
 
         if (Convert.ToBoolean(PlayerPrefs.GetInt(StaticKey.MusicOnOff, 1)))
         {
-            musicOn.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c;
-            musicOff.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c2;
+            musicOn.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = selectedColor;
+            musicOff.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = dimmedColor;
 
         }
         else
         {
-            musicOn.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c2;
-            musicOff.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c;
+            musicOn.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = dimmedColor;
+            musicOff.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = selectedColor;
 
         }
 
         if (Convert.ToBoolean(PlayerPrefs.GetInt(StaticKey.GraphicHighLow, 1)))
         {
-            graphicHigh.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c;
-            graphicLow.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c2;
+            graphicHigh.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = selectedColor;
+            graphicLow.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = dimmedColor;
 
         }
         else
         {
-            graphicHigh.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c2;
-            graphicLow.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c;
+            graphicHigh.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = dimmedColor;
+            graphicLow.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = selectedColor;
 
         }
 
         if (Convert.ToBoolean(PlayerPrefs.GetInt(StaticKey.AutoFireOnOff, 1)))
         {
-            autoFireOn.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c;
-            autoFireOff.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c2;
+            autoFireOn.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = selectedColor;
+            autoFireOff.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = dimmedColor;
         }
         else
         {
-            autoFireOn.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c2;
-            autoFireOff.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = c;
+            autoFireOn.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = dimmedColor;
+            autoFireOff.GetComponent<Button>().gameObject.transform.GetComponent<Image>().color = selectedColor;
         }
 
         // Sensitivity defaults to 0.5 before the player changes it.
